@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BoolValue : ScriptableObject
+{
+    public bool RuntimeValue;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FloatValue : ScriptableObject
+{
+    public float RuntimeValue;
+}
