@@ -1,5 +1,5 @@
-using UnityEngine;
 using System.Linq;
+using UnityEngine;
 using UnityEngine.Experimental.Rendering.Universal;
 using Xunit;
 
