@@ -48,7 +48,8 @@ public class WeatherManager : MonoBehaviour , DayNightInterface
     {
         // YearLengh must be nonzero; with numberofDays at 30 and YearLengh at 120 this gives 0.25,
         // which falls in summer.
-        YearPercentage = numberofDays.RuntimeValue / YearLengh;
+        currentYear = (int)(numberofDays.RuntimeValue / YearLengh);
+        YearPercentage = numberofDays.RuntimeValue % YearLengh / YearLengh;
 
         if(YearPercentage < 0.25)
         {
@@ -145,8 +146,11 @@ public class WeatherManager : MonoBehaviour , DayNightInterface
 
     private void Update()
     {
-        // Setters are only gathered in OnEnable when the cycle is enabled, so the flag must be
-        // true before enabling or setters stays unset.
+        // Setters are gathered in OnEnable, or on the first frame with the cycle on.
+        if (hasDayNightCycle && setters == null)
+        {
+            GetSetters();
+        }
         if (hasDayNightCycle && setters.Length > 0)
         {
             Debug.Log("Updated");

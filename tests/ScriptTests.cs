@@ -40,12 +40,13 @@ public class ScriptTests
     public void SeasonFollowsDayOfYear()
     {
         foreach ((float days, Season season) in new[] {
-            (1f, Season.SPRING), (2f, Season.SUMMER), (4f, Season.AUTUMN), (6f, Season.WINTER) })
+            (1f, Season.SPRING), (2f, Season.SUMMER), (4f, Season.AUTUMN), (6f, Season.WINTER), (9f, Season.SPRING) })
         {
             GameObject sky = new GameObject();
             WeatherManager manager = Manager(sky, 0.5f, true, days);
             sky.SendMessage("Start");
             Assert.Equal(season, manager.CurrentSeason);
+            Assert.Equal(days > 8 ? 1 : 0, manager.currentYear);
         }
 
         GameObject night = new GameObject();
@@ -88,6 +89,13 @@ public class ScriptTests
             sky.SendMessage("Update");
             Assert.Equal(new[] { color, color }, sky.GetComponentsInChildren<Light2D>().Select(l => l.color));
         }
+
+        GameObject late = new GameObject();
+        WeatherManager lateManager = Manager(late, 0.5f, true, 0);
+        late.SendMessage("OnEnable");
+        lateManager.hasDayNightCycle = true;
+        late.SendMessage("Update");
+        Assert.Equal(new DayNightInterface[] { lateManager }, lateManager.setters);
     }
 
     [Fact]
